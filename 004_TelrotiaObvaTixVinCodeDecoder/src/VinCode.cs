@@ -4,6 +4,7 @@ using System.Linq;
 using Telrotia.ObvaTix.VinCodeDecoder.Helpers;
 using Telrotia.ObvaTix.VinCodeDecoder.Types;
 using Telrotia.ObvaTix.VinCodeDecoder.Parsers;
+using TypeCode = Telrotia.ObvaTix.VinCodeDecoder.Types.TypeCode;
 
 namespace Telrotia.ObvaTix.VinCodeDecoder
 {
@@ -85,15 +86,15 @@ namespace Telrotia.ObvaTix.VinCodeDecoder
       {
         this.validYears = this.VinIso.ModelYears;
       }
-      // Years outside the model's range for this manufacturer code are dropped. If yearTo is null,
-      // the lambda rejects every year and the result is empty. Example: a range of 2005–2008 with
-      // parser years {1975, 2005} gives {2005}.
+      // Years outside the model's range for this manufacturer code are dropped. A null yearTo means
+      // the model is still in production, so there is no upper limit. Example: a range of
+      // 2005–2008 with parser years {1975, 2005} gives {2005}.
       if(this.validYears == null)
       {
         var yearFrom = this.Model.GetYearFrom(this.VinIso.WorldManufactureIndex);
         var yearTo = this.Model.GetYearTo(this.VinIso.WorldManufactureIndex);
 
-        this.validYears = this.VinIso.ModelYears.Where(f => f >= yearFrom && yearTo != null && f <= yearTo).ToArray();
+        this.validYears = this.VinIso.ModelYears.Where(f => f >= yearFrom && (yearTo == null || f <= yearTo)).ToArray();
       }
 
       return this.validYears;

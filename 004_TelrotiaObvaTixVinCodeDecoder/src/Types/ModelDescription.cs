@@ -15,10 +15,10 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
     /// <summary>
     /// Leaves ExclusiveWmi empty, so IsValidByWmiCode is always false for models built this way.
     /// </summary>
-    public ModelDescription(string model, string platform, string chassis, int yearFrom, int? yearTo)
+    public ModelDescription(string model, string platform, string chassis, int yearFrom, int? yearTo = null)
       : this(model, platform, chassis, string.Empty, yearFrom, yearTo) { }
 
-    public ModelDescription(string model, string platform, string chassis, string exclusiveWmi, int yearFrom, int? yearTo)
+    public ModelDescription(string model, string platform, string chassis, string exclusiveWmi, int yearFrom, int? yearTo = null)
     {
       this.Model = model;
       this.Platform = platform;
