@@ -15,7 +15,7 @@ namespace Android.Content
     /// The app's own data folder: the ANDROID_APP_DATA environment variable, or the current
     /// directory where it is unset.
     /// </summary>
-    public const string DataFolderVariable = "ANDROID_APP_DATA";
+    private const string DataFolderVariable = "ANDROID_APP_DATA";
 
     /// <summary>
     /// Creates, where missing, and returns the folder app_name under the app's data folder.
