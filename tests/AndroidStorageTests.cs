@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Xml.Serialization;
 using Telrotia.ObvaTix.Storage;
 using Telrotia.ObvaTix.Storage.Android;
@@ -45,6 +46,15 @@ namespace Telrotia.ObvaTix.Tests
       }
 
       Assert.Throws<ArgumentNullException>(() => VinStorage.Add(string.Empty));
+
+      // A file cut short by an interrupted save: a new process refuses it and leaves it as it is.
+      var storagePath = Path.Combine(dataFolder, "app_data", "databank.xml");
+      var cutShort = File.ReadAllText(storagePath).Substring(0, 60);
+      File.WriteAllText(storagePath, cutShort);
+      typeof(VinStorage).GetField("dataBank", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+      Assert.Throws<IOException>(() => VinStorage.Add("TRUZZZ8J2A1234567"));
+      Assert.Throws<IOException>(() => VinStorage.GetAll());
+      Assert.Equal(cutShort, File.ReadAllText(storagePath));
     }
   }
 }

@@ -42,13 +42,12 @@ namespace Telrotia.ObvaTix.Storage.Android {
 					using (var stream = new FileStream(storagePath, FileMode.OpenOrCreate, FileAccess.Read)) {
 						using (var sr = new StreamReader(stream)) {
 							// The reader sees the file only as a DataBank; a corrupt or unreadable
-							// file falls to the catch and starts an empty bank, which the next
-							// save writes over the old file.
+							// file falls to the catch, which throws and leaves the file as it is.
 							dataBank = (DataBank)serializer.Deserialize(sr);
 						}
 					}
-				} catch {
-					dataBank = new DataBank();
+				} catch (Exception e) {
+					throw new IOException("The stored VINs cannot be read: " + storagePath, e);
 				}
 			} else {
 				dataBank = new DataBank();
@@ -68,7 +67,7 @@ namespace Telrotia.ObvaTix.Storage.Android {
 						}
 					}
 				} catch (Exception e) {
-					System.Console.WriteLine(e);
+					throw new IOException("The stored VINs cannot be saved: " + storagePath, e);
 				}
 			}
 		}
