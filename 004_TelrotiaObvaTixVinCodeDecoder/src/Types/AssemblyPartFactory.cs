@@ -18,10 +18,10 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
       this.assemblyParts.Add(new AssemblyPart("K", "Osnabrück", "Germany"));
       this.assemblyParts.Add(new AssemblyPart("A", "Ingolstadt", "Germany"));
       this.assemblyParts.Add(new AssemblyPart("L", "Leipzig", "Germany"));
-      this.assemblyParts.Add(new AssemblyPart("P", "Zwickau", "Germamy"));
+      this.assemblyParts.Add(new AssemblyPart("P", "Zwickau", "Germany"));
       this.assemblyParts.Add(new AssemblyPart("S", "Salzgitter", "Germany"));
       this.assemblyParts.Add(new AssemblyPart("W", "Wolfsburg", "Germany"));
-      this.assemblyParts.Add(new AssemblyPart("D", "Bratislava", "Germany"));
+      this.assemblyParts.Add(new AssemblyPart("D", "Bratislava", "Slovakia"));
       this.assemblyParts.Add(new AssemblyPart("1", "Győr", "Hungary"));
       this.assemblyParts.Add(new AssemblyPart("E", "Emden", "Germany"));
       this.assemblyParts.Add(new AssemblyPart("H", "Hannover", "Germany"));

@@ -39,9 +39,8 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
 
 		public int? GetYearTo(string wmiCode)
 		{
-			// Max over nullable values skips nulls, so the result is null only when every YearTo
-			// is null or the list is empty.
-			return Models.Max(f => f.YearTo);
+			// A model still in production (YearTo null) leaves the type without an end year.
+			return Models.Any(f => f.YearTo == null) ? null : Models.Max(f => f.YearTo);
 		}
 
 		public string SimpleName()

@@ -198,10 +198,10 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
             // A single code can span generations. "8E" holds both B6 and B7 models, so the
             // generation has to be read from each model, not from the code.
             typeCodes.Last().Models
-                .Add(new ModelDescription("A4", "B7", string.Empty, 2000, 2004));
+                .Add(new ModelDescription("A4", "B7", string.Empty, 2004, 2008));
 
             typeCodes.Last().Models
-                .Add(new ModelDescription("A4 Avant", "B7", string.Empty, 2001, 2004));
+                .Add(new ModelDescription("A4 Avant", "B7", string.Empty, 2004, 2008));
 
             typeCodes.Last().Models
                 .Add(new ModelDescription("S4", "B7", string.Empty, 2004, 2008));
@@ -476,10 +476,10 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
 
             typeCodes.Add(new TypeCode("8S"));
             typeCodes.Last().Models
-                .Add(new ModelDescription("TT", "MQB", string.Empty, 2014));
+                .Add(new ModelDescription("TT", string.Empty, "MQB", 2014));
 
             typeCodes.Last().Models
-                .Add(new ModelDescription("TT Roadster", "MQB", string.Empty, 2014));
+                .Add(new ModelDescription("TT Roadster", string.Empty, "MQB", 2014));
         }
 
         /// <summary>
