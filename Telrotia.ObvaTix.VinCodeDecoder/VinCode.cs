@@ -72,7 +72,7 @@ namespace Telrotia.ObvaTix.VinCodeDecoder
       // A null lookup result is not cached, so an unknown code repeats the search on every access.
       if(this.worldManufactureIndex == null)
       {
-        this.worldManufactureIndex = this.typesFactory.WorldManufactureIndexFactory.GetWorldManucaturerIndex(this.parser.WorldManufactureIndex);
+        this.worldManufactureIndex = this.typesFactory.WorldManufactureIndexFactory.GetWorldManufactureIndex(this.parser.WorldManufactureIndex);
       }
 
       return this.worldManufactureIndex;

@@ -15,9 +15,9 @@ namespace Telrotia.ObvaTix.Tests
       Assert.Equal("Mexico", factory.CountryOfOriginFactory.GetCountry('3').Country);
       Assert.Null(factory.CountryOfOriginFactory.GetCountry('Z'));
 
-      Assert.Equal("General Motors", factory.WorldManufactureIndexFactory.GetWorldManucaturerIndex("1G").Description);
-      Assert.Null(factory.WorldManufactureIndexFactory.GetWorldManucaturerIndex("JAZ"));
-      Assert.Throws<ArgumentNullException>(() => factory.WorldManufactureIndexFactory.GetWorldManucaturerIndex(string.Empty));
+      Assert.Equal("General Motors", factory.WorldManufactureIndexFactory.GetWorldManufactureIndex("1G").Description);
+      Assert.Null(factory.WorldManufactureIndexFactory.GetWorldManufactureIndex("JAZ"));
+      Assert.Throws<ArgumentNullException>(() => factory.WorldManufactureIndexFactory.GetWorldManufactureIndex(string.Empty));
 
       Assert.Equal("Győr - Hungary", factory.AssemblyPartFactory.GetAssemblyPart("1").ToString());
       Assert.Null(factory.AssemblyPartFactory.GetAssemblyPart("X"));

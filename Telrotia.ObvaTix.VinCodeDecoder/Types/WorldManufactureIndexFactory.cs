@@ -158,7 +158,7 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
     /// Throws for null or empty input. An unknown code returns null instead of throwing, so callers
     /// must handle null.
     /// </summary>
-    public WorldManufactureIndex GetWorldManucaturerIndex(string code)
+    public WorldManufactureIndex GetWorldManufactureIndex(string code)
     {
       if (string.IsNullOrEmpty(code))
       {
