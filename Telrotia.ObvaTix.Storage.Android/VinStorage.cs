@@ -9,7 +9,7 @@ namespace Telrotia.ObvaTix.Storage.Android {
 	/// Android implementation of VinStorage.
 	/// </summary>
 	public static class VinStorage {
-		private static void FillDictionary(ref Dictionary<string, Tuple<DateTime,string>> dictionary, List<Entry> entries) {
+		private static void FillDictionary(Dictionary<string, Tuple<DateTime,string>> dictionary, List<Entry> entries) {
 			dictionary.Clear();
 			foreach (Entry entry in entries) {
 				// Dictionary.Add throws on a repeated code, so two stored entries with the same
@@ -83,7 +83,7 @@ namespace Telrotia.ObvaTix.Storage.Android {
 				return list;
 			}
 
-			FillDictionary(ref list, dataBank.Entries);
+			FillDictionary(list, dataBank.Entries);
 			return list;
         }
 

@@ -121,9 +121,7 @@ namespace Telrotia.ObvaTix.VinCodeDecoder
 
       var parser = new VinCodeISO3779(vinCode);
 
-      var vc = new VinCode(parser);
-
-      return vc;
+      return new VinCode(parser);
     }
 
     /// <summary>
@@ -142,7 +140,6 @@ namespace Telrotia.ObvaTix.VinCodeDecoder
       catch(Exception ex)
       {
         message = ex.Message;
-        code = null;
       }
 
       return code;

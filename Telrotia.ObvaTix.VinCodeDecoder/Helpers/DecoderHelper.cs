@@ -33,9 +33,9 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Helpers
       }
 
       // The message names the first disallowed character found from the left.
-      foreach(var chr in vinCode.ToCharArray())
+      foreach(var chr in vinCode)
       {
-        if( !allowedChars.Contains(chr.ToString()))
+        if( !allowedChars.Contains(chr))
         {
           throw new VinCodeVerificationException(vinCode, string.Format("VinCode contains not allowed character '{0}'", chr));
         }

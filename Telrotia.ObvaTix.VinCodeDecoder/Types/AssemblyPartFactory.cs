@@ -42,9 +42,7 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
 
       // Ordinal, case-sensitive match on the whole string, so only a one-character code can ever
       // match.
-      var ap = this.assemblyParts.FirstOrDefault(f => f.Code.Equals(code));
-
-      return ap;
+      return this.assemblyParts.FirstOrDefault(f => f.Code.Equals(code));
     }
   }
 }

@@ -78,7 +78,7 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
     {
       // A null year counts as valid. Otherwise both bounds are inclusive, and a null YearTo means
       // there is no upper limit.
-      return modelYear == null || (modelYear != null && this.YearFrom <= modelYear && (this.YearTo == null || modelYear <= this.YearTo));
+      return modelYear == null || (this.YearFrom <= modelYear && (this.YearTo == null || modelYear <= this.YearTo));
     }
 
     /// <summary>

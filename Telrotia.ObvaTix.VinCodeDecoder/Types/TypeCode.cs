@@ -47,7 +47,7 @@ namespace Telrotia.ObvaTix.VinCodeDecoder.Types
 		{
 			// Keeps each model name up to its first space, e.g. "A4 Avant" becomes "A4", then
 			// removes duplicates.
-			return string.Join(", ", Models.Select(f => f.Model.Substring(0, f.Model.IndexOf(" ") <= -1 ? f.Model.Length : f.Model.IndexOf(" "))).ToList().Distinct());
+			return string.Join(", ", Models.Select(f => f.Model.Substring(0, f.Model.IndexOf(" ") <= -1 ? f.Model.Length : f.Model.IndexOf(" "))).Distinct());
 		}
 
 		public string Code { get; private set; }
